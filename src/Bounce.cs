@@ -90,6 +90,7 @@ public class Bounce : MonoBehaviour {
 		if ((collision.gameObject.name == "Plane")) 
 		{
 			Juggling.PlayerDie = true;
+			Juggling.PlayerDie1 = true;
 		}
 	}
 

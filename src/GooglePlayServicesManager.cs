@@ -31,7 +31,7 @@ public class GooglePlayServicesManager : MonoBehaviour {
         {
             Singletone<GooglePlayManager>.instance.showLeaderBoardsUI();
         }
-        else if (GooglePlayConnection.CheckState() == false && task == "achievements")
+        else if (GooglePlayConnection.CheckState() == true && task == "achievements")
         {
             Singletone<GooglePlayManager>.instance.showAchivmentsUI();
         }
