@@ -56,11 +56,11 @@ public static class Example {
 	}
 
 	public static string Status () {
-		var labels = hud.GetComponent<HUD> ().Labels;
+		var script = hud.GetComponent<HUD> ();
 		return string.Format ("score {0} | best {1} | Ball1 height {2:0.00} | Ball2 {3} | HUD {4} | game over {5} | labels {6}/{7} | rated {8}",
 			scoreText.GetComponent<GUIText> ().text, PlayerPrefs.GetInt ("Best_Score"), ball1.transform.position.y,
-			ball2.activeSelf ? "on" : "off", hud.GetComponent<HUD> ().enabled ? "on" : "off", gameOver.activeSelf ? "shown" : "hidden",
-			labels[0].text, labels[1].text, ControllerScript.hasUserRatedApp () ? "yes" : "no");
+			ball2.activeSelf ? "on" : "off", script.enabled ? "on" : "off", gameOver.activeSelf ? "shown" : "hidden",
+			script.Labels[0].text, script.Labels[1].text, ControllerScript.hasUserRatedApp () ? "yes" : "no");
 	}
 
 	public static void Run (string line) {
