@@ -98,6 +98,7 @@ public class GooglePlayServicesManager : MonoBehaviour {
         if(!Singletone<GooglePlayConnection>.IsDestroyed) {
             Singletone<GooglePlayConnection>.instance.removeEventListener("player_connected", OnPlayerConnected);
             Singletone<GooglePlayConnection>.instance.removeEventListener("player_disconnected", OnPlayerDisconnected);
+            Singletone<GooglePlayConnection>.instance.removeEventListener("connection_initialized", OnConnect);
         }
 
         if(!Singletone<GooglePlayManager>.IsDestroyed) {
