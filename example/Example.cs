@@ -28,9 +28,9 @@ public static class Example {
 		gameOver = new GameObject ("Game Over");
 		gameOver.SetActive (false);
 		hud = new GameObject ("HUD");
-		var labels = hud.AddComponent<HUD> ();
-		labels.Labels = new[] { hud.AddComponent<UILabel> (), hud.AddComponent<UILabel> () };
-		labels.Objects = new[] { gameOver };
+		var script = hud.AddComponent<HUD> ();
+		script.Labels = new[] { hud.AddComponent<UILabel> (), hud.AddComponent<UILabel> () };
+		script.Objects = new[] { gameOver };
 		char2 = new GameObject ("Char2");
 		char2.AddComponent<Animation> ();
 		char2.AddComponent<Player2> ();
